@@ -1,0 +1,171 @@
+using UnityEngine;
+/// <summary>
+/// Driver for a PS3 DualShock on the OUYA. Stick and trigger axes and all buttons are mapped.
+/// </summary>
+public class Map_OUYA_PS3_DS : Map_CommonController
+{
+	private bool invertLX;
+	private bool invertRX;
+	private bool invertDX;
+	private bool invertDY;
+	private bool rangeLT;
+	private bool rangeRT;
+	/// <summary>
+	/// Left unassigned, so triggerType is the enum default and the trigger axes below are always
+	/// set.
+	/// </summary>
+	private TriggerType triggerType;
+	private int axis_LX = 1;
+	private int axis_LY = 2;
+	private int axis_RX = 3;
+	private int axis_RY = 4;
+	private int axis_LT = 5;
+	private int axis_RT = 6;
+	private int axis_DX = -1;
+	private int axis_DY = -1;
+	private bool invertLY = true;
+	private bool invertRY = true;
+	private int button_L3 = 1;
+	private int button_R3 = 2;
+	private int button_DU = 4;
+	private int button_DR = 5;
+	private int button_DD = 6;
+	private int button_DL = 7;
+	private int button_LT = 8;
+	private int button_RT = 9;
+	private int button_LB = 10;
+	private int button_RB = 11;
+	private int button_Y = 12;
+	private int button_B = 13;
+	private int button_A = 14;
+	private int button_X = 15;
+	private int button_START = 3;
+	private int button_SEL = 27;
+	private int button_SYS = 319;
+	private DPadType dPadType = DPadType.Button;
+	/// <summary>
+	/// playerIndex is zero-based. Mapping runs during construction.
+	/// </summary>
+	public Map_OUYA_PS3_DS(ControllerMapType controllerType, int playerIndex, float triggerThreshold)
+	{
+		this.controllerType = controllerType;
+		this.triggerThreshold = triggerThreshold;
+		this.MapController(playerIndex);
+	}
+	protected override void MapController(int playerIndex)
+	{
+		// Joystick names in Unity begin at 1.
+		playerIndex++;
+		this.m_axis_LX = string.Format("Joy{0} Axis {1}", playerIndex, this.axis_LX);
+		this.m_axis_LY = string.Format("Joy{0} Axis {1}", playerIndex, this.axis_LY);
+		this.m_axis_RX = string.Format("Joy{0} Axis {1}", playerIndex, this.axis_RX);
+		this.m_axis_RY = string.Format("Joy{0} Axis {1}", playerIndex, this.axis_RY);
+		// The d-pad is Button type, so axis names are only built if Button is the enum default.
+		if (this.dPadType == DPadType.Axis || this.dPadType == default(DPadType))
+		{
+			this.m_axis_DX = string.Format("Joy{0} Axis {1}", playerIndex, this.axis_DX);
+			this.m_axis_DY = string.Format("Joy{0} Axis {1}", playerIndex, this.axis_DY);
+		}
+		if (this.triggerType == TriggerType.Axis || this.triggerType == default(TriggerType))
+		{
+			this.m_axis_LT = string.Format("Joy{0} Axis {1}", playerIndex, this.axis_LT);
+			this.m_axis_RT = string.Format("Joy{0} Axis {1}", playerIndex, this.axis_RT);
+		}
+		this.m_invertLX = this.invertLX;
+		this.m_invertLY = this.invertLY;
+		this.m_invertRX = this.invertRX;
+		this.m_invertRY = this.invertRY;
+		this.m_invertDX = this.invertDX;
+		this.m_invertDY = this.invertDY;
+		this.m_rangeLT = this.rangeLT;
+		this.m_rangeRT = this.rangeRT;
+		this.m_dPadType = this.dPadType;
+		this.m_triggerType = this.triggerType;
+		// Both trigger axes and trigger buttons 8 and 9 are mapped. A negative index would skip a
+		// control. Slot 0 with LT gives 330 + 8 + 20 = 358.
+		if (this.button_LT >= 0)
+		{
+			this.m_button_LT = (KeyCode)(this.button_LT + 330 + playerIndex * 20);
+		}
+		if (this.button_RT >= 0)
+		{
+			this.m_button_RT = (KeyCode)(this.button_RT + 330 + playerIndex * 20);
+		}
+		if (this.button_LB >= 0)
+		{
+			this.m_button_LB = (KeyCode)(this.button_LB + 330 + playerIndex * 20);
+		}
+		if (this.button_RB >= 0)
+		{
+			this.m_button_RB = (KeyCode)(this.button_RB + 330 + playerIndex * 20);
+		}
+		if (this.button_L3 >= 0)
+		{
+			this.m_button_L3 = (KeyCode)(this.button_L3 + 330 + playerIndex * 20);
+		}
+		if (this.button_R3 >= 0)
+		{
+			this.m_button_R3 = (KeyCode)(this.button_R3 + 330 + playerIndex * 20);
+		}
+		if (this.button_A >= 0)
+		{
+			this.m_button_A = (KeyCode)(this.button_A + 330 + playerIndex * 20);
+		}
+		if (this.button_B >= 0)
+		{
+			this.m_button_B = (KeyCode)(this.button_B + 330 + playerIndex * 20);
+		}
+		if (this.button_X >= 0)
+		{
+			this.m_button_X = (KeyCode)(this.button_X + 330 + playerIndex * 20);
+		}
+		if (this.button_Y >= 0)
+		{
+			this.m_button_Y = (KeyCode)(this.button_Y + 330 + playerIndex * 20);
+		}
+		if (this.button_DU >= 0)
+		{
+			this.m_button_DU = (KeyCode)(this.button_DU + 330 + playerIndex * 20);
+		}
+		if (this.button_DD >= 0)
+		{
+			this.m_button_DD = (KeyCode)(this.button_DD + 330 + playerIndex * 20);
+		}
+		if (this.button_DR >= 0)
+		{
+			this.m_button_DR = (KeyCode)(this.button_DR + 330 + playerIndex * 20);
+		}
+		if (this.button_DL >= 0)
+		{
+			this.m_button_DL = (KeyCode)(this.button_DL + 330 + playerIndex * 20);
+		}
+		// START = 3 is a per-joystick index: 353 for slot 0.
+		if (this.button_START < 20 && this.button_START >= 0)
+		{
+			this.m_button_START = (KeyCode)(this.button_START + 330 + playerIndex * 20);
+		}
+		else if (this.button_START >= 0)
+		{
+			this.m_button_START = (KeyCode)this.button_START;
+		}
+		// SEL = 27 is 20 or more, so it is cast as a raw KeyCode and shared by all players.
+		if (this.button_SEL < 20 && this.button_SEL >= 0)
+		{
+			this.m_button_SEL = (KeyCode)(this.button_SEL + 330 + playerIndex * 20);
+		}
+		else if (this.button_SEL >= 0)
+		{
+			this.m_button_SEL = (KeyCode)this.button_SEL;
+		}
+		// SYS = 319 is also a raw KeyCode. It is not offset per joystick, so any pad's press reads
+		// the same for every player.
+		if (this.button_SYS < 20 && this.button_SYS >= 0)
+		{
+			this.m_button_SYS = (KeyCode)(this.button_SYS + 330 + playerIndex * 20);
+		}
+		else if (this.button_SYS >= 0)
+		{
+			this.m_button_SYS = (KeyCode)this.button_SYS;
+		}
+	}
+}
