@@ -1,0 +1,9 @@
+// SKELETON: to be written (placeholder for the build)
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class CUIGameMenu : CUIManagerSprites {
+	internal void setUp (CUIManagerMain manager) {}
+	internal void rebuild () {}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// How the stick deadzone is applied.
+/// </summary>
+public enum DeadzoneType {
+	CircularClip
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The platform the game state is saved for.
+/// </summary>
+public enum DeployPlatform {
+	Generic
+}

@@ -1,0 +1,7 @@
+// SKELETON: to be written (placeholder for the build)
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class GoogleIAP : PatternIAP {
+}

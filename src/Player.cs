@@ -1,0 +1,6 @@
+/// <summary>
+/// The players, one a pad.
+/// </summary>
+public enum Player {
+	P01
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// How the game state is saved.
+/// </summary>
+public enum SaveDataType {
+	ManualBinary
+}

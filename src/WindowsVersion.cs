@@ -1,0 +1,6 @@
+/// <summary>
+/// The Windows build's input setup.
+/// </summary>
+public enum WindowsVersion {
+	Default
+}
