@@ -4,4 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class GoogleIAP : PatternIAP {
+	public override void Awake () {
+		this.enabled = Application.platform == RuntimePlatform.Android && Common.mainManager.androidEnvironment == AndroidEnvironment.GooglePlay;
+	}
 }

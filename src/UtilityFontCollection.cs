@@ -4,5 +4,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class UtilityFontCollection : MonoBehaviour {
+	// the label font size picked for the screen width
+	internal int fontSize;
+
 	internal void setFonts (float screenWidth) {}
 }
