@@ -21,6 +21,12 @@ static class Game
 
 	public static CUIManagerMain Start(string platformWord, string dataPath = null, bool develop = false, bool debug = false)
 	{
+		Reset(dataPath);
+		return Scene.Build(platformWord, develop, debug);
+	}
+
+	public static void Reset(string dataPath = null)
+	{
 		Host.Reset();
 		foreach (Type type in new[] { typeof(Common), typeof(AGCMainInitializer), typeof(AGCAchievements), typeof(AGCWhisperSync) })
 		{
@@ -30,6 +36,5 @@ static class Game
 			}
 		}
 		Host.SetDataPath(dataPath ?? NewDataPath());
-		return Scene.Build(platformWord, develop, debug);
 	}
 }
