@@ -1,8 +1,8 @@
-// SKELETON: to be written (placeholder for the build)
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
-public class CUIClarkLogo : CUIManagerSprites {
-	internal void setUp (CUIManagerMain manager) {}
+public class CUIClarkLogo : CUIMenuBase
+{
+	// the logo at the top middle
+	protected override void build ()
+	{
+		addCentred ("Logo", 0, 1);
+	}
 }

@@ -1,9 +1,10 @@
-// SKELETON: to be written (placeholder for the build)
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-public class CUIControlsMenu : CUIManagerSprites {
-	internal void setUp (CUIManagerMain manager) {}
-	internal void rebuild () {}
+public class CUIControlsMenu : CUIMenuBase
+{
+	// the controls of the current input device
+	protected override Texture menuTexture ()
+	{
+		return Common.textureManager.controlsTexture;
+	}
 }

@@ -1,9 +1,3 @@
-// SKELETON: to be written (placeholder for the build)
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
-public class CUICreditsMenu : CUIManagerSprites {
-	internal void setUp (CUIManagerMain manager) {}
-	internal void rebuild () {}
+public class CUICreditsMenu : CUIMenuBase
+{
 }

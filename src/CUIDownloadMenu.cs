@@ -1,8 +1,3 @@
-// SKELETON: to be written (placeholder for the build)
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
-public class CUIDownloadMenu : CUIManagerSprites {
-	internal void setUp (CUIManagerMain manager) {}
+public class CUIDownloadMenu : CUIMenuBase
+{
 }

@@ -1,10 +1,19 @@
-// SKELETON: to be written (placeholder for the build)
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
+public class CUIHudMenu : CUIMenuBase
+{
+	// the message window in play, in the size of the screen's density
+	internal void setUp (CUIManagerMain manager, float density)
+	{
+		scale = density;
+		setUp (manager);
+	}
 
-public class CUIHudMenu : CUIManagerSprites {
-	internal void setUp (CUIManagerMain manager, float density) {}
-	internal void rebuild () {}
-	internal void hideMenu (bool hide) {}
+	protected override BoxStyle boxStyle ()
+	{
+		return BoxStyle.Middle;
+	}
+
+	internal void hideMenu (bool hide)
+	{
+		showMenu (!hide);
+	}
 }

@@ -1,12 +1,22 @@
-// SKELETON: to be written (placeholder for the build)
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
-public class CUIMainMenu : CUIManagerSprites {
+public class CUIMainMenu : CUIMenuBase
+{
 	internal bool loading;
-	internal void setUp (CUIManagerMain manager) {}
-	internal void rebuild () {}
-	internal void showLoadingScreen (bool show) {}
-	internal void moveMenuIn (Menu from) {}
+
+	internal void showLoadingScreen (bool show)
+	{
+		loading = show;
+		rebuild ();
+	}
+
+	// the box, the achievements button while GameCircle is ready, the loading sprite while loading
+	protected override void build ()
+	{
+		base.build ();
+		if (manager.usesAGC) {
+			addCentred ("Achievements", Common.setScreenH * 0.75f, 1);
+		}
+		if (loading) {
+			addCentred ("Loading", Common.setScreenH / 2, 1);
+		}
+	}
 }

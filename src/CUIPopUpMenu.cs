@@ -1,8 +1,8 @@
-// SKELETON: to be written (placeholder for the build)
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
-public class CUIPopUpMenu : CUIManagerSprites {
-	internal void setUp (CUIManagerMain manager) {}
+public class CUIPopUpMenu : CUIMenuBase
+{
+	// a message window in play
+	protected override BoxStyle boxStyle ()
+	{
+		return BoxStyle.Middle;
+	}
 }

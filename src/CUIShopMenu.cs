@@ -1,17 +1,22 @@
-// SKELETON (state part fixed; the sprites are to be written): the shop's purchase state.
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-public class CUIShopMenu : CUIManagerSprites {
+public class CUIShopMenu : CUIMenuBase {
 	internal bool ongoingPurchase;
 	// the buy button shows once the store has given a price
 	internal bool purchaseReady;
 	internal string priceText;
 	internal string messageText;
 
-	internal void setUp (CUIManagerMain manager) {}
-	internal void rebuild () {}
+	GUIStyle labelStyle = new GUIStyle ();
+
+	// the box and, once there is a price, the buy button
+	protected override void build ()
+	{
+		base.build ();
+		if (purchaseReady) {
+			addCentred ("BuyButton", Common.setScreenH * 0.75f, 1);
+		}
+	}
 
 	internal void setPurchaseReady (float priceCents)
 	{
@@ -22,6 +27,10 @@ public class CUIShopMenu : CUIManagerSprites {
 	{
 		purchaseReady = true;
 		priceText = priceTag;
+		// only a shop that was set up is enabled and has a mesh
+		if (enabled) {
+			rebuild ();
+		}
 	}
 
 	// a successful purchase waits for the licence
@@ -39,7 +48,8 @@ public class CUIShopMenu : CUIManagerSprites {
 
 	void OnGUI ()
 	{
-		if (priceText != null) GUILayout.Label (priceText);
-		if (messageText != null) GUILayout.Label (messageText);
+		labelStyle.fontSize = Common.mainManager.fontCollection.fontSize;
+		if (priceText != null) GUILayout.Label (priceText, labelStyle);
+		if (messageText != null) GUILayout.Label (messageText, labelStyle);
 	}
 }
