@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 public class CUIShopMenu : CUIMenuBase {
@@ -20,7 +21,7 @@ public class CUIShopMenu : CUIMenuBase {
 
 	internal void setPurchaseReady (float priceCents)
 	{
-		setPurchaseReady ((priceCents / 100f).ToString ("0.00"));
+		setPurchaseReady ((priceCents / 100f).ToString ("0.00", CultureInfo.InvariantCulture));
 	}
 
 	internal void setPurchaseReady (string priceTag)
