@@ -1,8 +1,27 @@
-// SKELETON: to be written (placeholder for the build)
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class ClarkControlBrain : MonoBehaviour {
-	internal void setControllerActivity (bool active, bool resetInput) {}
+/// <summary>
+/// The player's controller in a level scene. It hands itself to the manager when the level starts
+/// and takes the player's input while the manager has it switched on.
+/// </summary>
+public class ClarkControlBrain : MonoBehaviour
+{
+	internal void Start ()
+	{
+		Common.clarkFigure_trans = transform;
+		Common.mainManager.setClarkController (this);
+	}
+
+	internal void setControllerActivity (bool active, bool resetInput)
+	{
+		// resetInput drops the pad state held from before
+		if (resetInput)
+		{
+			ControlFreak.ResetInput ();
+		}
+
+		Common.inputHandler.setScanActive (active);
+	}
 }

@@ -1,9 +1,12 @@
-// SKELETON: to be written (placeholder for the build)
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class InputHandlerOuya : MonoBehaviour, InputHandlerInterface {
-	public void setScanActive (bool active) {}
-	public bool resetInput () { return false; }
+/// <summary>
+/// The input handler of the keyboard and the pads. Its scan is switched and handed over as the
+/// touch handler's is, on its own component (placed after InputHandlerTouch on the manager's
+/// object, so that GetComponent of the touch handler finds the touch handler).
+/// </summary>
+public class InputHandlerOuya : InputHandlerTouch
+{
 }

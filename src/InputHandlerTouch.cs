@@ -1,9 +1,23 @@
-// SKELETON: to be written (placeholder for the build)
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class InputHandlerTouch : MonoBehaviour, InputHandlerInterface {
-	public void setScanActive (bool active) {}
-	public bool resetInput () { return false; }
+/// <summary>
+/// The touch screen's input handler; InputHandlerOuya scans the keyboard and the pads the same way.
+/// </summary>
+public class InputHandlerTouch : MonoBehaviour, InputHandlerInterface
+{
+	bool scanActive;
+
+	public void setScanActive (bool active)
+	{
+		scanActive = active;
+	}
+
+	public bool resetInput ()
+	{
+		bool wasActive = scanActive;
+		scanActive = false;
+		return wasActive;
+	}
 }
