@@ -1,23 +1,6 @@
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 /// <summary>
-/// The touch screen's input handler; InputHandlerOuya scans the keyboard and the pads the same way.
+/// The touch screen's input handler.
 /// </summary>
-public class InputHandlerTouch : MonoBehaviour, InputHandlerInterface
+public class InputHandlerTouch : InputHandlerScan
 {
-	bool scanActive;
-
-	public void setScanActive (bool active)
-	{
-		scanActive = active;
-	}
-
-	public bool resetInput ()
-	{
-		bool wasActive = scanActive;
-		scanActive = false;
-		return wasActive;
-	}
 }
