@@ -1,20 +1,21 @@
-// SKELETON
-using System;
-using System.Collections.Generic;
-public static class AmazonIAP {
-	public static void initiateItemDataRequest (string[] skus) {}
-	public static void initiatePurchaseRequest (string sku) {}
-	public static void Log (string message) {}
+// Stand-in for the Amazon in-app purchasing SDK (not the vendor's code): the game's requests.
+// AmazonIAPManager does the work and answers through its events on a later frame.
+using UnityEngine;
+
+public static class AmazonIAP
+{
+	public static void initiateItemDataRequest(string[] skus)
+	{
+		AmazonIAPManager.itemDataRequest(skus);
+	}
+
+	public static void initiatePurchaseRequest(string sku)
+	{
+		AmazonIAPManager.purchaseRequest(sku);
+	}
+
+	public static void Log(string message)
+	{
+		Debug.Log(message);
+	}
 }
-public static class AmazonIAPManager {
-	public static event Action itemDataRequestFailedEvent;
-	public static event Action<List<string>, List<AmazonItem>> itemDataRequestFinishedEvent;
-	public static event Action<string> purchaseFailedEvent;
-	public static event Action<AmazonReceipt> purchaseSuccessfulEvent;
-	public static event Action purchaseUpdatesRequestFailedEvent;
-	public static event Action<List<string>, List<AmazonReceipt>> purchaseUpdatesRequestSuccessfulEvent;
-	public static event Action<bool> onSdkAvailableEvent;
-	public static event Action<string> onGetUserIdResponseEvent;
-}
-public class AmazonItem { public string sku; public string price; }
-public class AmazonReceipt { public string sku; }
