@@ -138,6 +138,8 @@ public class ManagerTests
 
 		// the OUYA store component reads the develop keys
 		manager = Game.Start ("ouya", null, true);
+		// the store's licence check ends first
+		Host.Run (1f);
 		manager.levelsUnlocked = 0;
 		Host.Press (KeyCode.P);
 		Host.Frame ();
