@@ -24,7 +24,7 @@ public class OuyaIAPTests
 	public void ConnectingShowsTheCataloguePrice()
 	{
 		// 299 cents in the catalogue
-		AmazonIAPTests.showsPrice(start(), (2.99f).ToString("0.00"));
+		AmazonIAPTests.showsPrice(start(), "2.99");
 		Assert.Empty(Host.Errors);
 	}
 
