@@ -5,7 +5,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXPlayer = 1, WindowsPlayer = 2, Android = 11, LinuxPlayer = 13 }
+	public enum RuntimePlatform { OSXPlayer = 1, WindowsPlayer = 2, Android = 11 }
 
 	public static class Application
 	{
@@ -20,7 +20,7 @@ namespace UnityEngine
 		public static void Quit() { Host.quitRequested = true; }
 	}
 
-	public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4 }
+	public enum ScreenOrientation { LandscapeLeft = 3, LandscapeRight = 4 }
 
 	public static class SleepTimeout
 	{

@@ -11,7 +11,6 @@ namespace UnityEngine
 	public enum KeyCode
 	{
 		None = 0,
-		Backspace = 8,
 		Return = 13,
 		Escape = 27,
 		Space = 32,
