@@ -103,13 +103,12 @@ public class GameCircleTests : IDisposable
 		manager.resetAllLevels();
 		Host.Frame();
 
-		// Second device: two levels; its save brings the cloud's five back through new cloud data.
+		// Second device: two levels; the start's sync brings the cloud's five back as new cloud data.
 		manager = Game.Start("amazon");
-		Host.Run(0.1f);
 		manager.levelsUnlocked = 1;
 		manager.resetAllLevels();
 		Assert.Equal(2, manager.unlockedLevels.Count(unlocked => unlocked));
-		Host.Frame();
+		Host.Run(0.1f);
 		Assert.Equal(5, manager.unlockedLevels.Count(unlocked => unlocked));
 		Assert.Empty(Host.Errors);
 	}

@@ -1,6 +1,6 @@
 // Stand-in for the Amazon GameCircle SDK (not the vendor's code): Whispersync. The game data map
-// is kept under the data folder; Synchronize merges it with the host's cloud folder, the highest
-// number winning both ways, and answers on a later frame.
+// is kept under the data folder; Synchronize (also once at start) merges it with the host's cloud
+// folder, the highest number winning both ways, and answers on a later frame.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,7 +13,8 @@ public static class AGSWhispersyncClient
 	public static event Action OnNewCloudDataEvent;
 	public static event Action OnDataUploadedToCloudEvent;
 	public static event Action OnSyncFailedEvent;
-// Never raised: the stand-in does no throttling, no background disk writes and no first sync of its own.
+// Never raised: the stand-in does no throttling and no background disk writes, and tells no first
+// sync from a later one.
 #pragma warning disable 67
 	public static event Action OnThrottledEvent, OnDiskWriteCompleteEvent, OnFirstSynchronizeEvent, OnAlreadySynchronizedEvent;
 #pragma warning restore 67
@@ -32,9 +33,14 @@ public static class AGSWhispersyncClient
 		};
 	}
 
+	// The map is synchronized with the cloud once it is first given out, as the service does at start.
 	public static AGSGameDataMap GetGameData()
 	{
-		if (map == null) map = new AGSGameDataMap(GameCircleFiles.UserFile("whispersync.json"));
+		if (map == null)
+		{
+			map = new AGSGameDataMap(GameCircleFiles.UserFile("whispersync.json"));
+			Synchronize();
+		}
 		return map;
 	}
 
