@@ -16,12 +16,9 @@ public class GoogleIAPTests
 		Assert.Empty(Host.Errors);
 	}
 
-	// the shop's connect after the start: the price query
-	static CUIManagerMain StartShop()
+	static CUIManagerMain start()
 	{
 		CUIManagerMain game = Game.Start("googleplay");
-		Host.Run(1f);
-		game.purchaseManager.connectStore(false);
 		Host.Run(1f);
 		return game;
 	}
@@ -29,10 +26,7 @@ public class GoogleIAPTests
 	[Fact]
 	public void ConnectShowsTheCataloguePrice()
 	{
-		CUIManagerMain game = StartShop();
-
-		Assert.True(game.menuShop.purchaseReady);
-		Assert.Equal("$1.99", game.menuShop.priceText);
+		AmazonIAPTests.showsPrice(start(), "$1.99");
 		Assert.Contains("$1.99", Host.Labels);
 		Assert.Empty(Host.Errors);
 	}
@@ -40,21 +34,8 @@ public class GoogleIAPTests
 	[Fact]
 	public void BuyFailsUnpaidAndUnlocksWhenCompleted()
 	{
-		CUIManagerMain game = StartShop();
-
-		// unpaid
-		game.purchaseManager.buyLicense(0);
-		Host.Run(1f);
-		Assert.Equal("Purchase failed", game.menuShop.messageText);
-		Assert.Equal(License.Trial, game.license);
-
-		// the test's completed purchase
-		GoogleBilling.completePurchasesForTests = true;
-		game.purchaseManager.buyLicense(0);
-		Host.Run(1f);
-		Assert.Equal("Full game unlocked", game.menuShop.messageText);
+		AmazonIAPTests.buyUnpaidThenPaid(start(), () => GoogleBilling.completePurchasesForTests = true);
 		Assert.Contains("Full game unlocked", Host.Labels);
-		Assert.Equal(License.Full, game.license);
 		Assert.Empty(Host.Errors);
 	}
 }
