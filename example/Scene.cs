@@ -77,13 +77,13 @@ public static class Scene
 		return go.AddComponent<T>();
 	}
 
-	// Each sprite batch on its own object of the UI layer, with the atlas material.
+	// Each sprite batch on its own object of the UI layer, with the UI material (the menus set its
+	// texture when they build).
 	static T Menu<T>(GameObject root, string name) where T : CUIManagerSprites
 	{
 		T menu = Child<T>(root, name);
 		menu.gameObject.layer = 24;
 		menu.uiMaterial = new Material(Shader.Find("Unlit/Transparent"));
-		menu.uiMaterial.mainTexture = Resources.Load("UIAtlas", typeof(Texture)) as Texture;
 		return menu;
 	}
 }
