@@ -8,8 +8,6 @@
 // long as the process runs); a new data folder has none.
 using System;
 using System.Collections.Generic;
-using System.IO;
-using Newtonsoft.Json;
 using UnityEngine;
 
 public static class AmazonIAPManager
@@ -30,8 +28,7 @@ public static class AmazonIAPManager
 	// and after Host.Reset; nothing in the game or the example sets it.
 	public static bool completePurchases;
 
-	static readonly List<AmazonItem> catalogue = JsonConvert.DeserializeObject<List<AmazonItem>>(
-		File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "AmazonIAP", "catalogue.json")));
+	static readonly List<AmazonItem> catalogue = StandInData.Load<List<AmazonItem>>("AmazonIAP", "catalogue.json");
 	static readonly Dictionary<string, List<AmazonReceipt>> receiptsByFolder = new Dictionary<string, List<AmazonReceipt>>();
 	static bool started;
 

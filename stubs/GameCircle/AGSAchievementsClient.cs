@@ -3,8 +3,6 @@
 // them (kept under the data folder). Answers arrive on a later frame.
 using System;
 using System.Collections.Generic;
-using System.IO;
-using Newtonsoft.Json;
 using UnityEngine;
 
 public static class AGSAchievementsClient
@@ -82,10 +80,9 @@ public static class AGSAchievementsClient
 	{
 		if (progress == null)
 		{
-			string registered = Path.Combine(AppContext.BaseDirectory, "GameCircle", "achievements.json");
 			Dictionary<string, float> kept = GameCircleFiles.Load<float>(GameCircleFiles.UserFile("achievements.json"));
 			progress = new Dictionary<string, float>();
-			foreach (string id in JsonConvert.DeserializeObject<string[]>(File.ReadAllText(registered)))
+			foreach (string id in StandInData.Load<string[]>("GameCircle", "achievements.json"))
 			{
 				float value;
 				kept.TryGetValue(id, out value);

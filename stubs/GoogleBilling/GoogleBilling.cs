@@ -3,8 +3,6 @@
 // Every answer arrives on a later frame through Host.Post.
 using System;
 using System.Collections.Generic;
-using System.IO;
-using Newtonsoft.Json;
 using UnityEngine;
 
 public static class GoogleBilling
@@ -14,6 +12,7 @@ public static class GoogleBilling
 	// TESTS ONLY: purchases complete (paid) while this is set; off after Host.Reset.
 	public static bool completePurchasesForTests;
 
+	static readonly List<Product> catalogue = StandInData.Load<List<Product>>("GoogleBilling", "catalogue.json");
 	static readonly List<string> purchases = new List<string>();
 
 	public static event Action billingStartedEvent;
@@ -36,7 +35,7 @@ public static class GoogleBilling
 	// the catalogue's products among those asked for
 	public static void queryInventory(string[] productIds)
 	{
-		Host.Post(() => inventoryQueryFinishedEvent?.Invoke(catalogue().FindAll(p => Array.IndexOf(productIds, p.productId) >= 0)));
+		Host.Post(() => inventoryQueryFinishedEvent?.Invoke(catalogue.FindAll(p => Array.IndexOf(productIds, p.productId) >= 0)));
 	}
 
 	// the product ids bought in this run
@@ -51,7 +50,7 @@ public static class GoogleBilling
 	{
 		Host.Post(() =>
 		{
-			if (!catalogue().Exists(p => p.productId == productId))
+			if (!catalogue.Exists(p => p.productId == productId))
 			{
 				purchaseFailedEvent?.Invoke("ITEM_UNAVAILABLE");
 			}
@@ -65,11 +64,5 @@ public static class GoogleBilling
 				purchaseSucceededEvent?.Invoke(productId);
 			}
 		});
-	}
-
-	static List<Product> catalogue()
-	{
-		string file = Path.Combine(AppContext.BaseDirectory, "GoogleBilling", "catalogue.json");
-		return JsonConvert.DeserializeObject<List<Product>>(File.ReadAllText(file));
 	}
 }

@@ -7,8 +7,6 @@
 // long as the process runs); a new data folder has none.
 using System;
 using System.Collections.Generic;
-using System.IO;
-using Newtonsoft.Json;
 using UnityEngine;
 
 public static class OuyaSDK
@@ -57,8 +55,7 @@ public static class OuyaSDK
 	// the error code of an unpaid purchase (as HTTP's "payment required")
 	const int notPaid = 402;
 
-	static readonly List<Product> catalogue = JsonConvert.DeserializeObject<List<Product>>(
-		File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "OuyaSDK", "catalogue.json")));
+	static readonly List<Product> catalogue = StandInData.Load<List<Product>>("OuyaSDK", "catalogue.json");
 	static readonly Dictionary<string, List<Receipt>> receiptsByFolder = new Dictionary<string, List<Receipt>>();
 	static readonly List<IGetProductsListener> productsListeners = new List<IGetProductsListener>();
 	static readonly List<IPurchaseListener> purchaseListeners = new List<IPurchaseListener>();
