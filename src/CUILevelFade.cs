@@ -10,8 +10,8 @@ public class CUILevelFade : CUIMenuBase
 	internal void setUp (CUIManagerMain manager, bool shown)
 	{
 		this.shown = shown;
-		alpha = shown ? 1 : 0;
 		setUp (manager);
+		setAlpha (shown ? 1 : 0);
 	}
 
 	// one quad over the whole screen
@@ -23,7 +23,7 @@ public class CUILevelFade : CUIMenuBase
 	internal void shutDownFade ()
 	{
 		StopAllCoroutines ();
-		alpha = 0;
+		setAlpha (0);
 		showMenu (false);
 	}
 
@@ -36,11 +36,20 @@ public class CUILevelFade : CUIMenuBase
 	// from clear to opaque over a second
 	IEnumerator fadeOut ()
 	{
-		alpha = 0;
+		setAlpha (0);
 		showMenu (true);
 		while (alpha < 1) {
 			yield return null;
-			alpha = Math.Min (1, alpha + Time.deltaTime);
+			setAlpha (Math.Min (1, alpha + Time.deltaTime));
 		}
+	}
+
+	// the fader's material carries the alpha
+	void setAlpha (float value)
+	{
+		alpha = value;
+		Color color = uiMaterial.color;
+		color.a = alpha;
+		uiMaterial.color = color;
 	}
 }

@@ -10,6 +10,8 @@ public class ClarkCameraControl : MonoBehaviour {
 	private Vector3 standPosition;
 	private bool lookingAway = false;
 	private float moveSpeed;
+	// the callback of the move back under way: a LookAt that cuts the move short still calls it
+	private GenericCallback backCallback;
 
 
 	internal void Awake(){
@@ -18,6 +20,8 @@ public class ClarkCameraControl : MonoBehaviour {
 
 	internal void LookAt(float speed, Transform target, GenericCallback callback){
 		StopAllCoroutines();
+		GenericCallback cutShort = backCallback;
+		backCallback = null;
 
 		if (!lookingAway){
 			standPosition = transform.position;
@@ -25,17 +29,26 @@ public class ClarkCameraControl : MonoBehaviour {
 		}
 		moveSpeed = speed;
 
-		StartCoroutine(moveCamera(target.position, callback));
+		// the camera keeps its depth and moves in its view plane
+		StartCoroutine(moveCamera(new Vector3(target.position.x, target.position.y, transform.position.z), callback));
+		if (cutShort != null) cutShort();
 	}
 
 	internal void lookBack(GenericCallback callback){
 		StopAllCoroutines();
 
+		// not looking away: already back
+		if (!lookingAway){
+			if (callback != null) callback();
+			return;
+		}
+		backCallback = callback;
 		StartCoroutine(moveCamera(standPosition, callback));
 	}
 
 	internal void resetClarkCamera(){
 		StopAllCoroutines();
+		backCallback = null;
 
 		// back at once
 		if (lookingAway){
@@ -51,7 +64,10 @@ public class ClarkCameraControl : MonoBehaviour {
 		}
 
 		// arrived back home
-		if (Vector3.Distance(goal, standPosition) == 0f) lookingAway = false;
+		if (Vector3.Distance(goal, standPosition) == 0f){
+			lookingAway = false;
+			backCallback = null;
+		}
 
 		if (callback != null) callback();
 	}

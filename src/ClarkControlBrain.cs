@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// The player's controller in a level scene. It hands itself to the manager when the level starts
-/// and takes the player's input while the manager has it switched on.
+/// and switches the input handler's scanning on and off as the manager asks.
 /// </summary>
 public class ClarkControlBrain : MonoBehaviour
 {

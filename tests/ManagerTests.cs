@@ -10,7 +10,7 @@ public class ManagerTests
 
 	// Loads a level scene as the player would and builds its objects: a saver keeping one
 	// transform, and the player's controller.
-	static Transform EnterLevel (int level, Vector3 start)
+	internal static Transform EnterLevel (int level, Vector3 start)
 	{
 		Application.LoadLevel (level);
 		Host.Frame ();

@@ -135,4 +135,24 @@ public class MenuTests
 		Assert.Equal (sprites, meshOf (manager.menuMain).vertices.Length / 4);
 		Assert.Empty (Host.Errors);
 	}
+
+	[Fact]
+	public void LeavingALevelFadesToOpaqueAndShutDownClears ()
+	{
+		CUIManagerMain manager = Game.Start ("windows");
+		ManagerTests.EnterLevel (6, new Vector3 (0, 0, 0));
+		Material fade = manager.levelFader.GetComponent<MeshRenderer> ().material;
+
+		// from clear to opaque over about a second
+		manager.leaveLevel (6);
+		Assert.Equal (0f, fade.color.a);
+		Host.Run (0.5f);
+		Assert.InRange (fade.color.a, 0.4f, 0.6f);
+		Host.Run (0.55f);
+		Assert.Equal (1f, fade.color.a);
+
+		manager.levelFader.shutDownFade ();
+		Assert.Equal (0f, fade.color.a);
+		Assert.Empty (Host.Errors);
+	}
 }

@@ -13,7 +13,7 @@ public class NarrativeTests
 
 	static ClarkCameraControl camera;
 
-	// a level camera at the origin; the events are built before they wake, as a level scene holds them
+	// a level camera in front of the level's plane; the events are built before they wake, as a level scene holds them
 	static void BuildLevel(Action build)
 	{
 		Host.Reset();
@@ -21,6 +21,7 @@ public class NarrativeTests
 		Host.BuildScene(() =>
 		{
 			camera = new GameObject("LevelCamera").AddComponent<ClarkCameraControl>();
+			camera.transform.position = new Vector3(0f, 0f, -10f);
 			build();
 		});
 	}
@@ -39,9 +40,19 @@ public class NarrativeTests
 	[Fact]
 	public void FocusedEventRunsWhenTheCameraArrivesAndLooksBack()
 	{
-		CountedEvent e = null;
-		BuildLevel(() => e = NewEvent("Event", 4f, true));
-		bool timeline = false;
+		CountedEvent e = null, jump = null;
+		BuildLevel(() =>
+		{
+			e = NewEvent("Event", 4f, true);
+			jump = NewEvent("Jump", 4f, true);
+		});
+		bool timeline = false, jumped = false;
+
+		// a jump event goes straight to its end: the camera is not looking away, so it calls back at once
+		jump.jumpEvent = true;
+		jump.setCallbackAndStart(() => jumped = true);
+		Assert.True(jumped);
+		Assert.Equal(0, jump.executed);
 
 		// camera speed 2: two seconds to the event
 		e.setCallbackAndStart(() => timeline = true);
@@ -49,7 +60,7 @@ public class NarrativeTests
 		Assert.Equal(0, e.executed);
 		Host.Run(1.5f);
 		Assert.Equal(1, e.executed);
-		Assert.Equal(4f, camera.transform.position.x);
+		Assert.Equal(new Vector3(4f, 0f, -10f), camera.transform.position);
 
 		e.finalizeEvent();
 		Host.Run(1f);
@@ -67,24 +78,31 @@ public class NarrativeTests
 		CountedEvent first = null, blocked = null, focused = null;
 		BuildLevel(() =>
 		{
-			first = NewEvent("First", 0f, false);
-			blocked = NewEvent("Blocked", 0f, false);
+			first = NewEvent("First", 4f, true);
+			blocked = NewEvent("Blocked", -4f, true);
 			blocked.threadBlocked = true;
 			first.threadBlockedEvents = new NarrativeEvent[] { blocked };
 			focused = NewEvent("Focused", 4f, true);
 		});
-		bool firstDone = false, focusedDone = false;
+		bool firstDone = false, blockedDone = false, focusedDone = false;
 
-		// without a camera the event runs at once; the blocked one waits for its finalize
+		// the blocked one waits for the first's finalize
 		first.setCallbackAndStart(() => firstDone = true);
-		blocked.setCallbackAndStart(() => { });
+		blocked.setCallbackAndStart(() => blockedDone = true);
+		Host.Run(2.5f);
 		Assert.Equal(1, first.executed);
-		Host.Run(1f);
 		Assert.Equal(0, blocked.executed);
+
+		// its LookAt cuts the first's move back short, and the first's timeline still goes on
 		first.finalizeEvent();
-		Assert.True(firstDone);
 		Host.Run(0.1f);
+		Assert.True(firstDone);
+		Host.Run(4.5f);
 		Assert.Equal(1, blocked.executed);
+		blocked.finalizeEvent();
+		Host.Run(2.5f);
+		Assert.True(blockedDone);
+		Assert.Equal(new Vector3(0f, 0f, -10f), camera.transform.position);
 
 		// interrupt: the camera is back at once, the event never runs, the callback is dropped
 		focused.setCallbackAndStart(() => focusedDone = true);

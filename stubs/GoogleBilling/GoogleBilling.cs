@@ -1,6 +1,9 @@
 // Stand-in for the Google Play billing service (not the vendor's code): the products of
-// GoogleBilling/catalogue.json with their prices, and the purchases completed in this run.
+// GoogleBilling/catalogue.json with their prices, and the purchases completed for the data folder.
 // Every answer arrives on a later frame through Host.Post.
+// Host.Reset starts it over, except for the completed purchases: they belong to the store's
+// account of the device, so a restart of the game on the same data folder keeps them (for as
+// long as the process runs); a new data folder has none.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -9,11 +12,12 @@ public static class GoogleBilling
 {
 	public class Product { public string productId; public string price; }
 
-	// TESTS ONLY: purchases complete (paid) while this is set; off after Host.Reset.
-	public static bool completePurchasesForTests;
+	// FOR TESTS ONLY: a test's own call sets it to have purchases complete (paid). Off by default
+	// and after Host.Reset; nothing in the game or the example sets it.
+	public static bool completePurchases;
 
 	static readonly List<Product> catalogue = StandInData.Load<List<Product>>("GoogleBilling", "catalogue.json");
-	static readonly List<string> purchases = new List<string>();
+	static readonly Dictionary<string, List<string>> purchasesByFolder = new Dictionary<string, List<string>>();
 
 	public static event Action billingStartedEvent;
 	public static event Action<List<Product>> inventoryQueryFinishedEvent;
@@ -23,7 +27,7 @@ public static class GoogleBilling
 
 	static GoogleBilling()
 	{
-		Host.Resetting += () => { purchases.Clear(); completePurchasesForTests = false; };
+		Host.Resetting += () => completePurchases = false;
 	}
 
 	// billing is available once started
@@ -38,10 +42,10 @@ public static class GoogleBilling
 		Host.Post(() => inventoryQueryFinishedEvent?.Invoke(catalogue.FindAll(p => Array.IndexOf(productIds, p.productId) >= 0)));
 	}
 
-	// the product ids bought in this run
+	// the product ids bought on this data folder
 	public static void queryPurchases()
 	{
-		List<string> owned = new List<string>(purchases);
+		List<string> owned = new List<string>(purchasesHeld());
 		Host.Post(() => purchasesQueryFinishedEvent?.Invoke(owned));
 	}
 
@@ -54,15 +58,21 @@ public static class GoogleBilling
 			{
 				purchaseFailedEvent?.Invoke("ITEM_UNAVAILABLE");
 			}
-			else if (!completePurchasesForTests)
+			else if (!completePurchases)
 			{
 				purchaseFailedEvent?.Invoke("UNPAID");
 			}
 			else
 			{
-				purchases.Add(productId);
+				purchasesHeld().Add(productId);
 				purchaseSucceededEvent?.Invoke(productId);
 			}
 		});
+	}
+
+	static List<string> purchasesHeld()
+	{
+		purchasesByFolder.TryAdd(Application.persistentDataPath, new List<string>());
+		return purchasesByFolder[Application.persistentDataPath];
 	}
 }

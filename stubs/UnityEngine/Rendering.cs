@@ -103,6 +103,7 @@ namespace UnityEngine
 	{
 		public Shader shader;
 		public Texture mainTexture;
+		public Color color = new Color(1, 1, 1, 1);
 
 		public Material(Shader shader) { this.shader = shader; }
 

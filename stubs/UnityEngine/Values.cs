@@ -37,6 +37,13 @@ namespace UnityEngine
 		public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
 	}
 
+	public struct Color
+	{
+		public float r, g, b, a;
+
+		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+	}
+
 	public struct Rect
 	{
 		public float x, y, width, height;
