@@ -70,7 +70,7 @@ public static class AmazonIAPManager
 		}
 
 		AmazonReceipt receipt = new AmazonReceipt { sku = sku };
-		receipts().Add(receipt);
+		StandInData.ForDataFolder(receiptsByFolder).Add(receipt);
 		Host.Post(() => purchaseSuccessfulEvent?.Invoke(receipt));
 	}
 
@@ -81,18 +81,12 @@ public static class AmazonIAPManager
 		if (started) return;
 		started = true;
 
-		List<AmazonReceipt> updates = new List<AmazonReceipt>(receipts());
+		List<AmazonReceipt> updates = new List<AmazonReceipt>(StandInData.ForDataFolder(receiptsByFolder));
 		Host.Post(() =>
 		{
 			onSdkAvailableEvent?.Invoke(true);
 			onGetUserIdResponseEvent?.Invoke(Environment.UserName);
 			purchaseUpdatesRequestSuccessfulEvent?.Invoke(new List<string>(), updates);
 		});
-	}
-
-	static List<AmazonReceipt> receipts()
-	{
-		receiptsByFolder.TryAdd(Application.persistentDataPath, new List<AmazonReceipt>());
-		return receiptsByFolder[Application.persistentDataPath];
 	}
 }

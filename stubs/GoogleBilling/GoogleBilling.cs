@@ -45,7 +45,7 @@ public static class GoogleBilling
 	// the product ids bought on this data folder
 	public static void queryPurchases()
 	{
-		List<string> owned = new List<string>(purchasesHeld());
+		List<string> owned = new List<string>(StandInData.ForDataFolder(purchasesByFolder));
 		Host.Post(() => purchasesQueryFinishedEvent?.Invoke(owned));
 	}
 
@@ -64,15 +64,9 @@ public static class GoogleBilling
 			}
 			else
 			{
-				purchasesHeld().Add(productId);
+				StandInData.ForDataFolder(purchasesByFolder).Add(productId);
 				purchaseSucceededEvent?.Invoke(productId);
 			}
 		});
-	}
-
-	static List<string> purchasesHeld()
-	{
-		purchasesByFolder.TryAdd(Application.persistentDataPath, new List<string>());
-		return purchasesByFolder[Application.persistentDataPath];
 	}
 }

@@ -97,7 +97,7 @@ public static class OuyaSDK
 
 	public static void requestReceiptList()
 	{
-		List<Receipt> receipts = new List<Receipt>(receiptsHeld());
+		List<Receipt> receipts = new List<Receipt>(StandInData.ForDataFolder(receiptsByFolder));
 		Host.Post(() =>
 		{
 			foreach (IGetReceiptsListener listener in receiptsListeners.ToArray()) listener.OuyaGetReceiptsOnSuccess(receipts);
@@ -119,16 +119,10 @@ public static class OuyaSDK
 			return;
 		}
 
-		receiptsHeld().Add(new Receipt { identifier = product.identifier });
+		StandInData.ForDataFolder(receiptsByFolder).Add(new Receipt { identifier = product.identifier });
 		Host.Post(() =>
 		{
 			foreach (IPurchaseListener listener in purchaseListeners.ToArray()) listener.OuyaPurchaseOnSuccess(product);
 		});
-	}
-
-	static List<Receipt> receiptsHeld()
-	{
-		receiptsByFolder.TryAdd(Application.persistentDataPath, new List<Receipt>());
-		return receiptsByFolder[Application.persistentDataPath];
 	}
 }
