@@ -17,6 +17,7 @@ public class GoogleIAPTests
 
 		// bought, then the device's licence lost: the next start on that data folder finds the purchase
 		AmazonIAPTests.buyUnpaidThenPaid(game, () => GoogleBilling.completePurchases = true);
+		Assert.Contains("Full game unlocked", Host.Labels);
 		PlayerPrefs.DeleteKey("license");
 		PlayerPrefs.Save();
 		game = Game.Start("googleplay", data, debug: true);
@@ -38,14 +39,6 @@ public class GoogleIAPTests
 	{
 		AmazonIAPTests.showsPrice(start(), "$1.99");
 		Assert.Contains("$1.99", Host.Labels);
-		Assert.Empty(Host.Errors);
-	}
-
-	[Fact]
-	public void BuyFailsUnpaidAndUnlocksWhenCompleted()
-	{
-		AmazonIAPTests.buyUnpaidThenPaid(start(), () => GoogleBilling.completePurchases = true);
-		Assert.Contains("Full game unlocked", Host.Labels);
 		Assert.Empty(Host.Errors);
 	}
 }
