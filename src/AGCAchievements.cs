@@ -148,6 +148,7 @@ public class AGCAchievements
                 _agsMainInitializer.SetDebugMessage(
                             "ACHIEVEMENTS SUBMIT >> sent to client");
             }
+            if (progress >= 100f) _completingIds.Add(id);
             AGSAchievementsClient.UpdateAchievementProgress(id, progress);
         }
         return _needSending;
@@ -177,9 +178,9 @@ public class AGCAchievements
             _agsMainInitializer.SetDebugMessage("ACHIEVEMENTS STORE-TEMP " + id);
         }
 
-        // A matching achievment will actually be unlocked in the achievement
-        // list table, so we want to update this locally
-        if (_achievementsReady && _achievementList != null)
+        // A matching achievment sent with full progress will actually be unlocked
+        // in the achievement list table, so we want to update this locally
+        if (_achievementsReady && _achievementList != null && _completingIds.Contains(id))
         {
             // then we iterate through and mark the matching achievement
             // as unlocked
@@ -316,6 +317,8 @@ public class AGCAchievements
     private static bool _achievementsReady = false;
 
     private static List<AGSAchievement> _achievementList;
+    // ids sent with progress 100: only their update unlocks them
+    private static readonly HashSet<string> _completingIds = new HashSet<string>();
     private static AGCMainInitializer _agsMainInitializer;
     private static bool _debug = false;
 

@@ -23,8 +23,8 @@ public class AGCWhisperSync
 
     /// <summary>
     /// The debug flag and initializer are replaced on every call, but the data map is fetched only
-    /// once. If GetGameData returns null, nothing is subscribed, Initialized stays false, and a
-    /// later call tries again.
+    /// once until DeinitializeWhispersync. If GetGameData returns null, nothing is subscribed,
+    /// Initialized stays false, and a later call tries again.
     /// </summary>
     public void InitializeWhisperSync(AGCMainInitializer mainInitializer,bool debug)
     {
@@ -61,6 +61,8 @@ public class AGCWhisperSync
     public void DeinitializeWhispersync()
     {
         UnsubscribeFromDataEvents();
+        _dataMap = null;
+        _initialized = false;
     }
 
     /// <summary>

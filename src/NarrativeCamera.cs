@@ -21,7 +21,7 @@ class NarrativeCamera : MonoBehaviour {
 		if (lookBack){
 			Common.cameraControl.lookBack(timelineCallback);
 		}
-		else {
+		else if (timelineCallback != null){
 			timelineCallback();
 		}
 	}

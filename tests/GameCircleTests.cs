@@ -40,6 +40,14 @@ public class GameCircleTests : IDisposable
 		Assert.True(AGCAchievements.AchievementsReady);
 		Assert.Contains(Host.Labels, label => label.StartsWith("AGC READY CALLBACK >> is ready"));
 		Assert.Empty(Host.Errors);
+
+		// The scene goes and comes back while the game's static state stays: Whispersync is set up again.
+		Host.Reset();
+		Host.SetDataPath(Game.NewDataPath());
+		Scene.Build("amazon", debug: true);
+		Host.Run(0.1f);
+		Assert.True(AGCWhisperSync.Initialized);
+		Assert.Contains(Host.Labels, label => label.StartsWith("WS DATA CALLBACK >> sync failed"));
 	}
 
 	[Fact]
@@ -88,6 +96,13 @@ public class GameCircleTests : IDisposable
 		Host.Frame();
 		Assert.Contains("clarc_achievement_Surviver (unlocked)", Host.Labels);
 		Assert.Contains("clarc_achievement_Twins (locked)", Host.Labels);
+
+		// Partial progress leaves the achievement locked, so its completion is still sent.
+		Assert.True(AGCAchievements.SubmitAchievement(ManagerAchievements.ID_Twins, 50f));
+		Host.Frame();
+		Assert.True(AGCAchievements.SubmitAchievement(ManagerAchievements.ID_Twins, 100f));
+		Host.Frame();
+		Assert.True(AGCAchievements.AchiementList.Single(a => a.id == ManagerAchievements.ID_Twins).isUnlocked);
 		Assert.Empty(Host.Errors);
 	}
 

@@ -114,6 +114,8 @@ public class NarrativeTests
 		focused.finalizeEvent();
 		Host.Run(3f);
 		Assert.False(focusedDone);
+		focused.GetComponent<NarrativeCamera>().lookBack = false;
+		focused.finalizeEvent();
 		Assert.Empty(Host.Errors);
 	}
 }
