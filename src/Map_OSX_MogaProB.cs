@@ -85,66 +85,66 @@ public class Map_OSX_MogaProB : Map_CommonController
 		// 0 with button_B = 1 gives 330 + 1 + 20 = 351, which is Joystick1Button1.
 		if (this.button_LT >= 0)
 		{
-			this.m_button_LT = (KeyCode)(this.button_LT + 330 + playerIndex * 20);
+			this.m_button_LT = KeyCode.JoystickButton0 + this.button_LT + playerIndex * 20;
 		}
 		if (this.button_RT >= 0)
 		{
-			this.m_button_RT = (KeyCode)(this.button_RT + 330 + playerIndex * 20);
+			this.m_button_RT = KeyCode.JoystickButton0 + this.button_RT + playerIndex * 20;
 		}
 		if (this.button_LB >= 0)
 		{
-			this.m_button_LB = (KeyCode)(this.button_LB + 330 + playerIndex * 20);
+			this.m_button_LB = KeyCode.JoystickButton0 + this.button_LB + playerIndex * 20;
 		}
 		if (this.button_RB >= 0)
 		{
-			this.m_button_RB = (KeyCode)(this.button_RB + 330 + playerIndex * 20);
+			this.m_button_RB = KeyCode.JoystickButton0 + this.button_RB + playerIndex * 20;
 		}
 		if (this.button_L3 >= 0)
 		{
-			this.m_button_L3 = (KeyCode)(this.button_L3 + 330 + playerIndex * 20);
+			this.m_button_L3 = KeyCode.JoystickButton0 + this.button_L3 + playerIndex * 20;
 		}
 		if (this.button_R3 >= 0)
 		{
-			this.m_button_R3 = (KeyCode)(this.button_R3 + 330 + playerIndex * 20);
+			this.m_button_R3 = KeyCode.JoystickButton0 + this.button_R3 + playerIndex * 20;
 		}
 		// button_A is left at its default of 0, so slot 0 maps to 350 (Joystick1Button0).
 		if (this.button_A >= 0)
 		{
-			this.m_button_A = (KeyCode)(this.button_A + 330 + playerIndex * 20);
+			this.m_button_A = KeyCode.JoystickButton0 + this.button_A + playerIndex * 20;
 		}
 		if (this.button_B >= 0)
 		{
-			this.m_button_B = (KeyCode)(this.button_B + 330 + playerIndex * 20);
+			this.m_button_B = KeyCode.JoystickButton0 + this.button_B + playerIndex * 20;
 		}
 		if (this.button_X >= 0)
 		{
-			this.m_button_X = (KeyCode)(this.button_X + 330 + playerIndex * 20);
+			this.m_button_X = KeyCode.JoystickButton0 + this.button_X + playerIndex * 20;
 		}
 		if (this.button_Y >= 0)
 		{
-			this.m_button_Y = (KeyCode)(this.button_Y + 330 + playerIndex * 20);
+			this.m_button_Y = KeyCode.JoystickButton0 + this.button_Y + playerIndex * 20;
 		}
 		if (this.button_DU >= 0)
 		{
-			this.m_button_DU = (KeyCode)(this.button_DU + 330 + playerIndex * 20);
+			this.m_button_DU = KeyCode.JoystickButton0 + this.button_DU + playerIndex * 20;
 		}
 		if (this.button_DD >= 0)
 		{
-			this.m_button_DD = (KeyCode)(this.button_DD + 330 + playerIndex * 20);
+			this.m_button_DD = KeyCode.JoystickButton0 + this.button_DD + playerIndex * 20;
 		}
 		if (this.button_DR >= 0)
 		{
-			this.m_button_DR = (KeyCode)(this.button_DR + 330 + playerIndex * 20);
+			this.m_button_DR = KeyCode.JoystickButton0 + this.button_DR + playerIndex * 20;
 		}
 		if (this.button_DL >= 0)
 		{
-			this.m_button_DL = (KeyCode)(this.button_DL + 330 + playerIndex * 20);
+			this.m_button_DL = KeyCode.JoystickButton0 + this.button_DL + playerIndex * 20;
 		}
 		// Indices 0 to 19 are per-joystick buttons. A value of 20 or more is taken as a raw
 		// KeyCode and is not shifted by player.
 		if (this.button_START < 20 && this.button_START >= 0)
 		{
-			this.m_button_START = (KeyCode)(this.button_START + 330 + playerIndex * 20);
+			this.m_button_START = KeyCode.JoystickButton0 + this.button_START + playerIndex * 20;
 		}
 		else if (this.button_START >= 0)
 		{
@@ -152,7 +152,7 @@ public class Map_OSX_MogaProB : Map_CommonController
 		}
 		if (this.button_SEL < 20 && this.button_SEL >= 0)
 		{
-			this.m_button_SEL = (KeyCode)(this.button_SEL + 330 + playerIndex * 20);
+			this.m_button_SEL = KeyCode.JoystickButton0 + this.button_SEL + playerIndex * 20;
 		}
 		else if (this.button_SEL >= 0)
 		{
@@ -160,7 +160,7 @@ public class Map_OSX_MogaProB : Map_CommonController
 		}
 		if (this.button_SYS < 20 && this.button_SYS >= 0)
 		{
-			this.m_button_SYS = (KeyCode)(this.button_SYS + 330 + playerIndex * 20);
+			this.m_button_SYS = KeyCode.JoystickButton0 + this.button_SYS + playerIndex * 20;
 		}
 		else if (this.button_SYS >= 0)
 		{
